@@ -18,13 +18,13 @@ static class Program
         Missao1(true);
         FimGame("menu");
         Menu("seguinte", "jogar 2");
-        Missao<danoHeroi2, passarFase2>(3, false);
+        Missao<danoHeroi2, passarFase2>(3, "rescue");
         FimGame("sair");
         Say("The game is started again; PlayerPrefs keep the best.");
         Menu("seguinte", "seguinte", "jogar 3");
-        Missao<danoHeroi3, passarFase3>(5, true);
+        Missao<danoHeroi3, passarFase3>(5, "hostage shot");
         Menu("seguinte", "seguinte", "jogar 3");
-        Missao<danoHeroi3, passarFase3>(5, false);
+        Missao<danoHeroi3, passarFase3>(5, "hero killed");
     }
 
     static void Say(string line)
@@ -38,7 +38,7 @@ static class Program
         Say("== scene " + name + " == refem " + PlayerPrefs.GetInt("refem") + ", provisorio " + PlayerPrefs.GetInt("provisorio"));
     }
 
-    static void Run(float seconds, string what)
+    static void Run(string what, float seconds)
     {
         Say(what);
         Host.Run(seconds);
@@ -114,7 +114,7 @@ static class Program
         m4.m4o = Obj("pagina 4 aberta", shown: false);
         m4.m4b = Obj("pagina 4 fechada", shown: false);
         UnityEngine.Object.Instantiate(paginas[0], new Vector3(), new Quaternion());
-        Run(0.1f, "menu opens on page 1");
+        Run("menu opens on page 1", 0.1f);
         foreach (var click in clicks)
         {
             Click(click);
@@ -145,15 +145,15 @@ static class Program
         Obj("musica").AddComponent<musicafase>().musica = Clip("tema da fase");
         var porta = Obj("porta");
         porta.AddComponent<liberarlevel>();
-        Run(0.1f, "the level starts");
+        Run("the level starts", 0.1f);
         Say("intro camera " + intro.camera.active + ", main camera " + principal.camera.active + ", " + Shown(guarda.gameOver) + ", " + Shown(porta));
-        Run(11, "the intro plays");
+        Run("the intro plays", 11);
         Say("intro camera " + intro.camera.active + ", main camera " + principal.camera.active);
         if (!win)
         {
             Enter("the player shoots the guarded target", alvo, Obj("bala", "bala"));
             Say("intro camera " + intro.camera.active + ", main camera " + principal.camera.active + ", " + Shown(guarda.save) + ", " + Shown(guarda.gameOver));
-            Run(3.1f, "game over shows");
+            Run("game over shows", 3.1f);
             Say("best kept: refem " + PlayerPrefs.GetInt("refem"));
             return;
         }
@@ -177,22 +177,22 @@ static class Program
         var saida = Obj("saida");
         saida.AddComponent<passarFase>();
         var bala = Obj("bala", "bala");
-        Run(0.1f, "enemies, hero and exit are placed");
+        Run("enemies, hero and exit are placed", 0.1f);
         Enter("enemy 1 takes a bala", inimigo1, bala);
         Enter("enemy 1 takes another bala", inimigo1, bala);
         Enter("enemy 2 takes a bala_shotgun", inimigo2, Obj("chumbo", "bala_shotgun"));
         Enter("the hero is hit 35 times", heroi, bala, 35);
         Say("hero health " + dano.vida + ": " + string.Join(", ", new[] { dano.l100, dano.l80, dano.l60, dano.l40, dano.l20, dano.telaDano }.Select(Shown)));
-        Run(8.3f, "the corpses lie");
+        Run("the corpses lie", 8.3f);
         Say(Shown(porta) + "; " + Shown(dano.telaDano));
-        Run(0.5f, "the gate opens at 20 s");
+        Run("the gate opens at 20 s", 0.5f);
         Say(Shown(porta));
         Enter("the Player reaches the exit", saida, heroi);
         Say("refem " + PlayerPrefs.GetInt("refem") + ", provisorio " + PlayerPrefs.GetInt("provisorio"));
     }
 
     /// <summary>Missions 2 and 3: a hero of the number HUD and hostages rescued, or a hostage shot, or the hero killed.</summary>
-    static void Missao<THeroi, TRefem>(int refens, bool refemShot) where THeroi : MonoBehaviour, new() where TRefem : MonoBehaviour, new()
+    static void Missao<THeroi, TRefem>(int refens, string ending) where THeroi : MonoBehaviour, new() where TRefem : MonoBehaviour, new()
     {
         Scene("missao" + PlayerPrefs.GetInt("missao"));
         var principal = Obj("camera principal", "MainCamera");
@@ -222,24 +222,24 @@ static class Program
             morte.cameraIntro = intro;
             morte.aniMorte = new AnimationClip { name = "morte do refem" };
         }
-        Run(0.1f, "the level starts");
+        Run("the level starts", 0.1f);
         Say("intro camera " + intro.camera.active + ", main camera " + principal.camera.active + ", vida " + PlayerPrefs.GetInt("vida"));
-        Run(5.1f, "the intro plays for " + cena.tempoAniIntro + " s");
+        Run("the intro plays for " + cena.tempoAniIntro + " s", 5.1f);
         Say("intro camera " + intro.camera.active + ", main camera " + principal.camera.active + ", refem " + PlayerPrefs.GetInt("refem"));
         var bala = Obj("bala", "bala");
         Enter("the hero picks up a key", heroi, Obj("chave", "key"));
         Enter("the hero is hit 15 times", heroi, bala, 15);
         Say("vida " + PlayerPrefs.GetInt("vida"));
-        if (refemShot)
+        if (ending == "hostage shot")
         {
             Enter("the Player rescues " + pessoas[0].name, pessoas[0], heroi);
             Enter("the player shoots " + pessoas[1].name, pessoas[1], bala);
             Say(Shown(cena.save) + ", " + Shown(cena.gameOver) + ", intro camera " + intro.camera.active);
-            Run(3.1f, "game over shows");
+            Run("game over shows", 3.1f);
             Say("best kept: refem " + PlayerPrefs.GetInt("refem"));
             return;
         }
-        if (typeof(THeroi) == typeof(danoHeroi3))
+        if (ending == "hero killed")
         {
             Enter("the hero is hit until dead", heroi, bala, 86);
             Say("vida " + PlayerPrefs.GetInt("vida") + "; the score scene " + Host.level + " is not among the scripts: the play-through ends");
@@ -264,7 +264,7 @@ static class Program
         fim.eng = Obj("texto ingles", shown: false);
         Obj("menu", "menu");
         Obj("sair", "sair");
-        Run(0.1f, "lingua " + PlayerPrefs.GetString("lingua"));
+        Run("lingua " + PlayerPrefs.GetString("lingua"), 0.1f);
         Say(Shown(fim.por) + ", " + Shown(fim.esp) + ", " + Shown(fim.eng));
         Click(click);
     }
