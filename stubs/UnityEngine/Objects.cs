@@ -131,7 +131,7 @@ namespace UnityEngine
 
         public void Play()
         {
-            Host.Say(gameObject.name + " sounds " + clip?.name);
+            PlayOneShot(clip);
         }
 
         public void PlayOneShot(AudioClip clip)
