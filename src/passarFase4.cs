@@ -27,7 +27,7 @@ public AudioClip thanks;
 				refens = PlayerPrefs.GetInt("refem");
 				refens++;
 				mulher.animation.Play("came_up");
-				audio.PlayOneShot(thanks);
+				AudioSource.PlayClipAtPoint(thanks, transform.position);
 				PlayerPrefs.SetInt("refem", refens);
 				Destroy(gameObject);
 			}

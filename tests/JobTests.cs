@@ -314,7 +314,7 @@ public class JobTests
             Host.Enter(refens[n - 1].gameObject, heroi);
             Assert.Equal(n, PlayerPrefs.GetInt("refem"));
             Assert.Contains("mulher plays came_up", Host.log);
-            Assert.Contains("refem" + n + " sounds thanks", Host.log);
+            Assert.Equal(n, Host.log.Count(line => line == "One shot audio sounds thanks"));
             Host.Run(0.1f);
             Assert.DoesNotContain(refens[n - 1].gameObject, Host.scene);
         }

@@ -138,6 +138,14 @@ namespace UnityEngine
         {
             Host.Say(gameObject.name + " sounds " + clip?.name);
         }
+
+        /// <summary>Plays the clip on a new source at the position, which no Destroy of the caller cuts off.</summary>
+        public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+        {
+            var shot = new GameObject("One shot audio");
+            shot.transform.position = position;
+            shot.audio.PlayOneShot(clip);
+        }
     }
 
     public class AudioClip : Object { }
