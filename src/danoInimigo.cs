@@ -47,10 +47,9 @@ public class danoInimigo : MonoBehaviour
     //para substituir o gameobject morto
     public void morreuInimigo()
     {
-        GameObject temObjeto;
         // The replacement takes this enemy's position and rotation, and then this object is
         // removed.
-        temObjeto = Instantiate(inimigoMorto, transform.position, transform.rotation) as GameObject;
+        Instantiate(inimigoMorto, transform.position, transform.rotation);
         Destroy(gameObject);
     }
 }
