@@ -5,7 +5,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The jobs of ../shared/JOBS.md, driven as the engine drives the scripts: objects in a scene,
+/// What the scripts do, driven as the engine drives them: objects in a scene,
 /// frames, triggers and clicks through the stand-in's host entry.
 /// </summary>
 public class JobTests
